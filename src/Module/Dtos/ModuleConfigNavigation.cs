@@ -1,0 +1,5 @@
+namespace QuaviNia.XTime.Module.Dtos;
+
+public class ModuleConfigNavigation
+{
+}

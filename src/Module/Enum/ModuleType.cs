@@ -1,0 +1,6 @@
+namespace QuaviNia.XTime.Module.Enum.Module.Modules;
+
+public enum ModuleType
+{
+    Business
+}
