@@ -28,14 +28,11 @@ public class FileSystemDbContext : DbContext
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
         base.OnModelCreating(modelBuilder);
-        modelBuilder.Entity<Files>().ToTable(FileSystemDbProperties.DbTablePrefix + nameof(Files), FileSystemDbProperties.DbSchema);
-        modelBuilder.Entity<FileCategories>(b =>
+        modelBuilder.Entity<FileCategories>().HasKey(x => new { x.FileId, x.CategoryId });
+        foreach (var entityType in modelBuilder.Model.GetEntityTypes())
         {
-            b.ToTable(FileSystemDbProperties.DbTablePrefix + nameof(FileCategories), FileSystemDbProperties.DbSchema);
-            b.HasKey(x => new { x.FileId, x.CategoryId });
-        });
-        modelBuilder.Entity<Channels>().ToTable(FileSystemDbProperties.DbTablePrefix + nameof(Channels), FileSystemDbProperties.DbSchema);
-        modelBuilder.Entity<Categories>().ToTable(FileSystemDbProperties.DbTablePrefix + nameof(Categories), FileSystemDbProperties.DbSchema);
-        modelBuilder.Entity<Modules>().ToTable(FileSystemDbProperties.DbTablePrefix + nameof(Modules), FileSystemDbProperties.DbSchema);
+            entityType.SetTableName(FileSystemDbProperties.DbTablePrefix + entityType.ClrType.Name);
+            entityType.SetSchema(FileSystemDbProperties.DbSchema);
+        }
     }
 }
