@@ -37,7 +37,7 @@ public class ModulesDataSeedContributor : IDataSeedContributor, ITransientDepend
     {
         // Turns off the tenant filter so the module check sees records from every tenant, not just
         // the current one.
-        _dataFilter.Disable<IMultiTenant>();
+        using var tenantFilter = _dataFilter.Disable<IMultiTenant>();
 
         // The module is registered once under the code "XTime.FileSystem"; any existing match, in
         // any tenant, skips the seed.

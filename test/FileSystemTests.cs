@@ -130,6 +130,24 @@ public class FileSystemTests : IDisposable
     }
 
     [Fact]
+    public async Task FileCategories_UpdateAsync_keeps_the_linked_ancestors_of_requested_categories()
+    {
+        var root = await CategoryAsync();
+        var (child, sibling) = (await CategoryAsync(root.Id), await CategoryAsync(root.Id));
+        var manager = Get<FileCategoriesManager>();
+        var repository = Get<IFileCategoriesRepository>();
+        var fileId = Guid.NewGuid();
+        foreach (var link in await manager.CreateAsync(fileId, new List<Guid> { child.Id }))
+        {
+            await repository.InsertAsync(link);
+        }
+
+        Assert.Empty(await manager.UpdateAsync(fileId, new List<Guid> { child.Id }));
+        Assert.Contains(root.Id, Ids(await repository.GetListAsync(x => x.FileId == fileId)));
+        Assert.Equal(new[] { sibling.Id }, Ids(await manager.UpdateAsync(fileId, new List<Guid> { child.Id, sibling.Id })));
+    }
+
+    [Fact]
     public async Task Seeding_twice_registers_the_module_once()
     {
         await Get<IDataSeeder>().SeedAsync(new DataSeedContext());

@@ -1,5 +1,4 @@
 using System;
-using Volo.Abp;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.MultiTenancy;
 
@@ -9,7 +8,7 @@ namespace QuaviNia.XTime.FileSystem.File
     /// 文件目录
     /// </summary>
 
-    public class FileCategories : Entity, IMultiTenant, ISoftDelete
+    public class FileCategories : Entity, IMultiTenant
     {
         public Guid? TenantId { get; set; }
 

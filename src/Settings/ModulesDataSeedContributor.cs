@@ -35,7 +35,7 @@ public class ModulesDataSeedContributor : IDataSeedContributor, ITransientDepend
 
     public async Task SeedAsync(DataSeedContext context)
     {
-        _dataFilter.Disable<IMultiTenant>();
+        using var tenantFilter = _dataFilter.Disable<IMultiTenant>();
 
         // Only the presence of the code matters here; the record's other fields are not compared.
         var module = await _modulesRepository.GetListAsync(x => x.Code == "XTime.FileSystem")

@@ -65,14 +65,18 @@ namespace QuaviNia.XTime.FileSystem.File.Manager
             {
                 existCategoryIds = existCategories.Select(x => x.CategoryId).ToList();
                 // Example: existing {A,B}, requested {B,C}: B is kept, A is deleted, C is added.
-                var retainCategoryIds = categoryIdList.Where(x => existCategoryIds.Contains(x)).ToList();
+                // The requested ids count with their ancestors, so linked parents are kept too.
+                var requestCategoryIds = categoryIdList.Union((await _categoriesManager.GetCategoryParents(categoryIdList)
+                    .ConfigureAwait(false)).Select(x => x.Id)).ToList();
+                var retainCategoryIds = requestCategoryIds.Where(x => existCategoryIds.Contains(x)).ToList();
                 var deleteCategoryIds = existCategoryIds.Where(x => !retainCategoryIds.Contains(x));
                 var addCategoryIds = categoryIdList.Where(x => !retainCategoryIds.Contains(x)).ToList();
                 await _fileCategoriesRepository.DeleteAsync(x => x.FileId == fileId && deleteCategoryIds.Contains(x.CategoryId))
                     .ConfigureAwait(false);
                 // Only newly added ids pass through the parent expansion; parents already linked
                 // through the kept categories are not re-added here.
-                fileCategories = await CreateAsync(fileId, addCategoryIds).ConfigureAwait(false);
+                fileCategories = (await CreateAsync(fileId, addCategoryIds).ConfigureAwait(false))
+                    .Where(x => !retainCategoryIds.Contains(x.CategoryId)).ToList();
             }
             else
             {
