@@ -1,4 +1,4 @@
-// The host's part: loads the module in an ABP application, seeds it, and runs each job once.
+// A small ABP host: loads the module, seeds it, and runs each of the module's operations once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,14 +41,14 @@ Console.WriteLine($"Created: {file.Title} {file.Extension} site {file.SiteId} te
 
 var fileCategoriesManager = services.GetRequiredService<FileCategoriesManager>();
 var fileCategoriesRepository = services.GetRequiredService<IFileCategoriesRepository>();
-async Task StoreAsync(string job, List<FileCategories> links)
+async Task StoreAsync(string action, List<FileCategories> links)
 {
     foreach (var link in links)
     {
         await fileCategoriesRepository.InsertAsync(link);
     }
     var linked = await fileCategoriesRepository.GetListAsync(x => x.FileId == file.Id);
-    Console.WriteLine($"{job}: returned [{string.Join(", ", links.Select(x => x.CategoryId))}], linked [{string.Join(", ", linked.Select(x => x.CategoryId))}]");
+    Console.WriteLine($"{action}: returned [{string.Join(", ", links.Select(x => x.CategoryId))}], linked [{string.Join(", ", linked.Select(x => x.CategoryId))}]");
 }
 await StoreAsync("Filed under root", await fileCategoriesManager.CreateAsync(file.Id, new List<Guid> { root.Id }));
 await StoreAsync("Re-filed under child", await fileCategoriesManager.UpdateAsync(file.Id, new List<Guid> { child.Id }));
